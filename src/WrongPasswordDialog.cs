@@ -164,7 +164,7 @@ namespace PWDCheckUtil
 			this.linkLabel1.Text = resourceManager.GetString("linkLabel1.Text");
 			this.linkLabel1.TextAlign = (ContentAlignment)resourceManager.GetObject("linkLabel1.TextAlign");
 			this.linkLabel1.Visible = (bool)resourceManager.GetObject("linkLabel1.Visible");
-			this.linkLabel1.Click += new EventHandler(LblShowHint_Click);
+			this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(LblShowHint_Click);
 			base.AccessibleDescription = resourceManager.GetString("$this.AccessibleDescription");
 			base.AccessibleName = resourceManager.GetString("$this.AccessibleName");
 			this.AutoScaleBaseSize = (Size)resourceManager.GetObject("$this.AutoScaleBaseSize");

@@ -1,0 +1,32 @@
+using Microsoft.Win32;
+using System.Linq;
+using Xunit;
+
+namespace PWDCheckUtil
+{
+	public class UnlockTests
+	{
+		[Fact]
+		public void WithoutFrameworkUnlocksWithoutAsking()
+		{
+			TestMachine.Install(false, 0, 2);
+			TestMachine.CheckPWD();
+			Assert.Equal(1, TestMachine.Uninstallable());
+			Assert.Equal("1,1,1,1,1,1,1,1,1", TestMachine.Settings());
+			string[] astrDriveIcons = Registry.LocalMachine.OpenSubKey(TestMachine.strDriveIconsKey).GetSubKeyNames();
+			Assert.Equal("A B C D E G H Z", string.Join(" ", astrDriveIcons.Select(str => str.ToUpper()).OrderBy(str => str)));
+			Assert.Equal(@"%SystemRoot%\System32\SHELL32.dll,8", TestMachine.Icon("E"));
+		}
+
+		[Fact]
+		public void SettingsWrittenAreReadBack()
+		{
+			Registry.LocalMachine.CreateSubKey("Software");
+			clsRegistry instRegistry = new clsRegistry();
+			instRegistry.CreateKey();
+			instRegistry.ChangeDeviceSetting(3, 4, 5, 6, 7);
+			instRegistry.ChangeInterfaceSetting(8, 9, 10, 11);
+			Assert.Equal("3,4,5,6,10,11,8,9,7", TestMachine.Settings());
+		}
+	}
+}
