@@ -18,16 +18,16 @@ namespace Alririo.Empowering.Windows.Forms
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
-			AddTitleButton(m_btnClose, "x", 26);
-			AddTitleButton(m_btnHelp, "?", 50);
-			AddTitleButton(m_btnMin, "_", 74);
+			AddTitleButton(m_btnClose, "x", 28);
+			AddTitleButton(m_btnHelp, "?", 54);
+			AddTitleButton(m_btnMin, "_", 80);
 			m_btnClose.Click += new EventHandler(btnClose_Click);
 		}
 
 		private void AddTitleButton(System.Windows.Forms.Button btnTitle, string strText, int iFromRight)
 		{
 			btnTitle.Text = strText;
-			btnTitle.Size = new Size(22, 20);
+			btnTitle.Size = new Size(24, 24);
 			btnTitle.Location = new Point(this.ClientSize.Width - iFromRight, 2);
 			btnTitle.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnTitle.TabStop = false;

@@ -21,9 +21,8 @@ namespace PWDCheckUtil
 		[Fact]
 		public void SettingsWrittenAreReadBack()
 		{
-			Registry.LocalMachine.CreateSubKey("Software");
+			TestMachine.Install(true, 1, 1);	// CreateKey, then the password and the framework
 			clsRegistry instRegistry = new clsRegistry();
-			instRegistry.CreateKey();
 			instRegistry.ChangeDeviceSetting(3, 4, 5, 6, 7);
 			instRegistry.ChangeInterfaceSetting(8, 9, 10, 11);
 			Assert.Equal("3,4,5,6,10,11,8,9,7", TestMachine.Settings());
