@@ -2,7 +2,6 @@
 // help and minimize buttons; close ends the dialog with Cancel.
 namespace Alririo.Empowering.Windows.Forms
 {
-	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
 
@@ -21,7 +20,7 @@ namespace Alririo.Empowering.Windows.Forms
 			AddTitleButton(m_btnClose, "x", 28);
 			AddTitleButton(m_btnHelp, "?", 54);
 			AddTitleButton(m_btnMin, "_", 80);
-			m_btnClose.Click += new EventHandler(btnClose_Click);
+			m_btnClose.DialogResult = DialogResult.Cancel;
 		}
 
 		private void AddTitleButton(System.Windows.Forms.Button btnTitle, string strText, int iFromRight)
@@ -32,11 +31,6 @@ namespace Alririo.Empowering.Windows.Forms
 			btnTitle.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnTitle.TabStop = false;
 			this.Controls.Add(btnTitle);
-		}
-
-		private void btnClose_Click(object sender, EventArgs e)
-		{
-			this.DialogResult = DialogResult.Cancel;
 		}
 	}
 }
