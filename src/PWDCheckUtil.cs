@@ -53,7 +53,7 @@ namespace PWDCheckUtil
 
 				RegistryKey rgkExitWizard = Registry.LocalMachine.OpenSubKey(@"Software\Alririo\Empowering Technology 2.0\Framework",false);
 
-				if (rgkExitWizard.GetValue("BaseFolder") == null) //check folder if exist
+				if (rgkExitWizard == null || rgkExitWizard.GetValue("BaseFolder") == null) //check folder if exist
 				{
 					bAllUnlock = true;
 				}
@@ -71,6 +71,7 @@ namespace PWDCheckUtil
 								break;
 
 							case DialogResult.Cancel:	//WinXP_DLGBOX
+								frmEnterPW.Dispose();
 								bAllUnlock = false;
 								break;
 
@@ -81,6 +82,8 @@ namespace PWDCheckUtil
 						bAllUnlock = true;
 					}
 				}
+				if (rgkExitWizard != null)
+					rgkExitWizard.Close();
 
 
 				RegistryKey rgkUninstallable = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Alririo eLock Management", true);
@@ -93,6 +96,7 @@ namespace PWDCheckUtil
 				{
 					rgkUninstallable.SetValue("Uninstallable", 0);
 				}
+				rgkUninstallable.Close();
 			}
 			catch
 			{
@@ -178,20 +182,24 @@ namespace PWDCheckUtil
 				int iCurODDSetting = Convert.ToInt32(myKey1.GetValue("ODD").ToString());
 				int iCurFPYSetting = Convert.ToInt32(myKey1.GetValue("FPY").ToString());
 				int iCurNHDSetting = Convert.ToInt32(myKey1.GetValue("NetDrive").ToString());
+				myKey1.Close();
 			
 				//Communication Port
 				RegistryKey myKey2 = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Alririo eLock Management\DeviceSetting\Communication Port", false);
 				int iCurSERPortSetting = Convert.ToInt32(myKey2.GetValue("SERPort").ToString());
 				int iCurPARPortSetting = Convert.ToInt32(myKey2.GetValue("PARPort").ToString());
+				myKey2.Close();
 
 				//Wireless
 				RegistryKey myKey3 = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Alririo eLock Management\DeviceSetting\Wireless", false);
 				int iCurIRDASetting = Convert.ToInt32(myKey3.GetValue("IRDA").ToString());
 				int iCurBTSetting = Convert.ToInt32(myKey3.GetValue("Bluetooth").ToString());
+				myKey3.Close();
 
 				//Printer
 				RegistryKey myKey5 = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Alririo eLock Management\DeviceSetting\Printer", false);
 				int iCurPrinterSetting = Convert.ToInt32(myKey5.GetValue("Printer").ToString());
+				myKey5.Close();
 
 
 				if ((iCurHDSetting == 1) && (iCurODDSetting == 1) && (iCurFPYSetting == 1) && (iCurNHDSetting == 1) && (iCurSERPortSetting == 1) && (iCurPARPortSetting == 1) && (iCurIRDASetting == 1) && (iCurBTSetting == 1) && (iCurPrinterSetting == 1))
@@ -205,7 +213,7 @@ namespace PWDCheckUtil
 			}
 			catch
 			{
-				return false;
+				return true;	// A setting that can't be read counts as locked
 			}
 		}
 
@@ -217,7 +225,7 @@ namespace PWDCheckUtil
 				Process[] processList = Process.GetProcessesByName(currentProcess.ProcessName);
 				foreach(Process process in processList)
 				{
-					if ((process.Id != currentProcess.Id)&&(Assembly.GetExecutingAssembly().Location.Replace("/", "\\")==currentProcess.MainModule.FileName))
+					if ((process.Id != currentProcess.Id)&&(Assembly.GetExecutingAssembly().Location.Replace("/", "\\")==process.MainModule.FileName))
 					{
 						return process;
 					}
@@ -289,11 +297,11 @@ namespace PWDCheckUtil
 
 				rgkDriveIconKey = Registry.LocalMachine.OpenSubKey(strShellIconPath, true); //win64
 
-				rgkDriveIconKey.DeleteSubKeyTree("Shell Icons");
-				rgkDriveIconKey.DeleteSubKeyTree("DriveIcons");
+				rgkDriveIconKey.DeleteSubKeyTree("Shell Icons", false);
+				rgkDriveIconKey.DeleteSubKeyTree("DriveIcons", false);
 
-				rgkDriveIconKey.CreateSubKey("DriveIcons");
-				rgkDriveIconKey.CreateSubKey("Shell Icons");
+				rgkDriveIconKey.CreateSubKey("DriveIcons").Close();
+				rgkDriveIconKey.CreateSubKey("Shell Icons").Close();
 					
 				rgkDriveIconKey.Close();
 			}

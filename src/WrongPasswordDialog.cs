@@ -235,6 +235,7 @@ namespace PWDCheckUtil
 				base.DialogResult = DialogResult.Cancel;
 				base.Dispose();
 			}
+			informationDialog.Dispose();
 		}
 	}
 }

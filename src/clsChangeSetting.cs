@@ -39,6 +39,7 @@ namespace PWDCheckUtil
 			RegistryKey rgkConfig = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\eLock2 Icon Destination",true);
 
 			strCurrentDirectory = rgkConfig.GetValue("Destination").ToString();
+			rgkConfig.Close();
 			strCurrentDirectory += @"\Monitor";
 			strCurrentDirectory += @"\images\DriveNotify_ICO\";
 		}
@@ -55,9 +56,9 @@ namespace PWDCheckUtil
 				strPath = @"Software\Microsoft\Windows\CurrentVersion\Explorer";
 				eLock2ChangeIcon = Registry.LocalMachine.OpenSubKey(strPath, true); //win64
 
-				eLock2ChangeIcon.CreateSubKey("DriveIcons");
+				eLock2ChangeIcon.CreateSubKey("DriveIcons").Close();
 				eLock2ChangeIcon.DeleteSubKeyTree("DriveIcons");
-				eLock2ChangeIcon.CreateSubKey("DriveIcons");
+				eLock2ChangeIcon.CreateSubKey("DriveIcons").Close();
 				eLock2ChangeIcon.Close();
 				//end
 
@@ -67,7 +68,7 @@ namespace PWDCheckUtil
 				for (int i=0; i<DriveLetter.Count ; i++)
 				{
 					subPath = strPath + "\\" + DriveLetter[i].ToString() + "\\DefaultIcon";
-					eLock2ChangeIcon.CreateSubKey(subPath);
+					eLock2ChangeIcon.CreateSubKey(subPath).Close();
 					subPath = @"Software\" + subPath;
 					RegistryKey myKey = Registry.LocalMachine.OpenSubKey(subPath ,true);
 
@@ -109,7 +110,9 @@ namespace PWDCheckUtil
 								myKey.SetValue(null, strCurrentDirectory + "ODD_RDONLY.ico");					// status of read only
 							break;
 					}
+					myKey.Close();
 				}
+				eLock2ChangeIcon.Close();
 			}
 			catch
 			{
@@ -252,7 +255,7 @@ namespace PWDCheckUtil
 						if (LogicalDisk["Antecedent"] != null)
 						{
 							strTemp1 = LogicalDisk["Antecedent"].ToString();
-							strTemp1 = strTemp1.Substring(strTemp1.IndexOf(',')-1,1);
+							strTemp1 = strTemp1.Substring(strTemp1.IndexOf('#')+1, strTemp1.IndexOf(',')-strTemp1.IndexOf('#')-1);
 							iIndex = Convert.ToInt32(strTemp1);
 
 							for (int k = 0; k<aryPhysicalIndex.Count ; k++)
@@ -321,7 +324,7 @@ namespace PWDCheckUtil
 					if (LogicalDisk["Antecedent"] != null)
 					{
 						strTemp1 = LogicalDisk["Antecedent"].ToString();
-						strTemp1 = strTemp1.Substring(strTemp1.IndexOf(',')-1,1);
+						strTemp1 = strTemp1.Substring(strTemp1.IndexOf('#')+1, strTemp1.IndexOf(',')-strTemp1.IndexOf('#')-1);
 						iIndex = Convert.ToInt32(strTemp1);
 
 						for (int k = 0; k<aryPhysicalIndex.Count ; k++)

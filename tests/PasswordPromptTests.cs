@@ -1,3 +1,4 @@
+using Microsoft.Win32;
 using Xunit;
 
 namespace PWDCheckUtil
@@ -20,6 +21,15 @@ namespace PWDCheckUtil
 			TestMachine.CheckPWD(TestMachine.EnterPW("guess"), TestMachine.Click(typeof(WrongPasswordDialog), "button2"));
 			Assert.Equal(0, TestMachine.Uninstallable());
 			Assert.Equal("0,2,1,1,1,1,1,1,1", TestMachine.Settings());
+		}
+
+		[Fact]
+		public void UnreadableDeviceSettingStillAsksForPassword()
+		{
+			TestMachine.Install(true, 1, 1);
+			Registry.LocalMachine.OpenSubKey(TestMachine.strProductKey + @"\DeviceSetting\Printer", true).DeleteValue("Printer");
+			TestMachine.CheckPWD(TestMachine.Click(typeof(EnterPassword), "btn_Cancel"));
+			Assert.Equal(0, TestMachine.Uninstallable());
 		}
 
 		[Fact]

@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using System.Linq;
 using Xunit;
 
 namespace PWDCheckUtil
@@ -13,9 +12,8 @@ namespace PWDCheckUtil
 			TestMachine.CheckPWD();
 			Assert.Equal(1, TestMachine.Uninstallable());
 			Assert.Equal("1,1,1,1,1,1,1,1,1", TestMachine.Settings());
-			string[] astrDriveIcons = Registry.LocalMachine.OpenSubKey(TestMachine.strDriveIconsKey).GetSubKeyNames();
-			Assert.Equal("A B C D E G H Z", string.Join(" ", astrDriveIcons.Select(str => str.ToUpper()).OrderBy(str => str)));
-			Assert.Equal(@"%SystemRoot%\System32\SHELL32.dll,8", TestMachine.Icon("E"));
+			// The drive icons written while unlocking are reset.
+			Assert.Empty(Registry.LocalMachine.OpenSubKey(TestMachine.strDriveIconsKey).GetSubKeyNames());
 		}
 
 		[Fact]
