@@ -149,7 +149,7 @@ namespace PWDCheckUtil
 			this.ShowInTaskbar = false;
 			this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
 			this.Text = resources.GetString("$this.Text");
-			this.Activated += new System.EventHandler(this.eLock2Monitor_Activated);
+			this.Activated += new System.EventHandler(this.PWDCheckUtil_Activated);
 
 		}
 		#endregion
@@ -239,7 +239,7 @@ namespace PWDCheckUtil
 
 		}
 
-		private void eLock2Monitor_Activated(object sender, EventArgs e)
+		private void PWDCheckUtil_Activated(object sender, EventArgs e)
 		{
 			this.Hide();
 			CheckPWD();
