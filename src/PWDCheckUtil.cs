@@ -51,9 +51,9 @@ namespace PWDCheckUtil
 				bool bAllUnlock = false;
 
 
-				RegistryKey rgkExitWizard = Registry.LocalMachine.OpenSubKey(@"Software\Alririo\Empowering Technology 2.0\Framework",false);
+				RegistryKey rgkFramework = Registry.LocalMachine.OpenSubKey(@"Software\Alririo\Empowering Technology 2.0\Framework",false);
 
-				if (rgkExitWizard == null || rgkExitWizard.GetValue("BaseFolder") == null) //check folder if exist
+				if (rgkFramework == null || rgkFramework.GetValue("BaseFolder") == null) //check folder if exist
 				{
 					bAllUnlock = true;
 				}
@@ -82,8 +82,8 @@ namespace PWDCheckUtil
 						bAllUnlock = true;
 					}
 				}
-				if (rgkExitWizard != null)
-					rgkExitWizard.Close();
+				if (rgkFramework != null)
+					rgkFramework.Close();
 
 
 				RegistryKey rgkUninstallable = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Alririo eLock Management", true);
